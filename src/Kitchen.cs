@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 public class Kitchen : MonoBehaviour {
     [System.Serializable]
@@ -337,7 +334,7 @@ public class Kitchen : MonoBehaviour {
 
     private void DropCombo(int i = 0)
     {
-        if (Timer_combo < 0 && Combo_click > 141)
+        if (Timer_combo < 0 && Combo_click >= 141)
         {
             TEXT_ComboSign.text = "x4";
             Timer_combo = 1;
@@ -347,7 +344,7 @@ public class Kitchen : MonoBehaviour {
             ANIM_Rays.SetBool("IsIt5?", false);
 
         }
-        else if (Timer_combo < 0 && Combo_click > 91)
+        else if (Timer_combo < 0 && Combo_click >= 91)
         {
             TEXT_ComboSign.text = "x3";
             Timer_combo = 1;
@@ -355,7 +352,7 @@ public class Kitchen : MonoBehaviour {
             Variables.apm = 3;
             ANIM_Combo_sign.SetInteger("IsCombo", 1);
         }
-        else if (Timer_combo < 0 && Combo_click > 51)
+        else if (Timer_combo < 0 && Combo_click >= 51)
         {
             TEXT_ComboSign.text = "x2";
             Timer_combo = 1;
