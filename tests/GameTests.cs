@@ -66,6 +66,13 @@ public class GameTests
         }
         Assert.Equal(0, kitchen.Combo_click);
         Assert.Equal(0, kitchen.ANIM_Combo_sign.parameters["IsCombo"]);
+        foreach (var (clicks, sign) in new[] { (51, "x2"), (91, "x3") })
+        {
+            kitchen.Combo_click = clicks - 1;
+            kitchen.SendMessage("OnClickPizza");
+            Frame(kitchen, 3.1f);
+            Assert.Equal(sign, kitchen.TEXT_ComboSign.text);
+        }
     }
 
     [Fact]
